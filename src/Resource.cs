@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class Resource : MonoBehaviour
+{
+  /// <summary>
+  /// Holds an Increment reference; this component has no behaviour of its own.
+  /// </summary>
+  public Increment inc;
+	// Use this for initialization
+	void Start ()
+  {
+	
+	}
+	
+	// Update is called once per frame
+	void Update ()
+  {
+	}
+}
