@@ -43,98 +43,98 @@ public class MoneyManager : MonoBehaviour {
   public void onPurchase(GameObject item)
   {
     // The item must carry a Purchase component.
-    Purchase temp = item.GetComponent<Purchase>();
-    if(funds < temp.price)
+    Purchase purchase = item.GetComponent<Purchase>();
+    if(funds < purchase.price)
     {
         return;
     }
-    temp.amount++;
+    purchase.amount++;
     // Only the truncated price is deducted, so the fraction of the price is never charged.
-    funds -= (int) temp.price;
+    funds -= (int) purchase.price;
     // Price compounds by marginalReturn, and the factor then rises by 0.01. For example, price 10
     // and factor 1.15 become 11.5 and 1.16.
-    temp.price = temp.price * temp.marginalReturn;
-    temp.marginalReturn = temp.marginalReturn + .01F;
+    purchase.price = purchase.price * purchase.marginalReturn;
+    purchase.marginalReturn = purchase.marginalReturn + .01F;
     // Portable Technology also doubles the post value, and adds dps further down.
-    if(temp.type == "Portable Technology")
+    if(purchase.type == "Portable Technology")
     {
       clickBonus();
     }
-    if(temp.type == "Advertise")
+    if(purchase.type == "Advertise")
     {
-      dpsBonus(temp);
+      dpsBonus(purchase);
     }
-    if(temp.type == "Hire Employee")
+    if(purchase.type == "Hire Employee")
     {
-      dpsBonus(temp);
+      dpsBonus(purchase);
     }
-    if(temp.type == "Research")
+    if(purchase.type == "Research")
     {
-      dpsBonus(temp);
+      dpsBonus(purchase);
     }
-    if(temp.type == "Portable Technology")
+    if(purchase.type == "Portable Technology")
     {
       descriptions.text = "Your posts have more power.";
-      dpsBonus(temp);
+      dpsBonus(purchase);
     }
-    if(temp.type == "Product Placement")
+    if(purchase.type == "Product Placement")
     {
       descriptions.text = "Made it to the big screen.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
     // The checks run top to bottom. A tier renamed to a type tested earlier is not matched again,
     // so each purchase applies one upgrade and moves the item to its next tier. Keep this order.
-    if(temp.type == "Television Production")
+    if(purchase.type == "Television Production")
     {
-      temp.type = "Product Placement";
+      purchase.type = "Product Placement";
       descriptions.text = "Now that you're on TV, twice as many people are seeing your ads.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
-    if(temp.type == "Radio Production")
+    if(purchase.type == "Radio Production")
     {
-      temp.type = "Television Production";
+      purchase.type = "Television Production";
       descriptions.text = "The productivity of Advertisements have doubled.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
-    if(temp.type == "Monopoly")
+    if(purchase.type == "Monopoly")
     {
       descriptions.text = "No one does induction better than you.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
-    if(temp.type == "Purchase Competition")
+    if(purchase.type == "Purchase Competition")
     {
-      temp.type = "Monopoly";
+      purchase.type = "Monopoly";
       descriptions.text = "Your enemies begin to diminish.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
-    if(temp.type == "New Branch")
+    if(purchase.type == "New Branch")
     {
-      temp.type = "Purchase Competition";
+      purchase.type = "Purchase Competition";
       descriptions.text = "With a second branch, your workers are twice as good.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
-    if(temp.type == "Expand Offices")
+    if(purchase.type == "Expand Offices")
     {
-      temp.type = "New Branch";
+      purchase.type = "New Branch";
       descriptions.text = "The productivity of your employees have doubled.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
-    if(temp.type == "Secret Conduct")
+    if(purchase.type == "Secret Conduct")
     {
       descriptions.text = "Your friends are willing to keep quiet about your vast experimental findings. Information leaks are diminished.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
-    if(temp.type == "Government Funding")
+    if(purchase.type == "Government Funding")
     {
-      temp.type = "Secret Conduct";
+      purchase.type = "Secret Conduct";
       descriptions.text = "The law is on your side. For the future of inductive charging, anything is possible.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
-    if (temp.type == "Elite Scientists")
+    if (purchase.type == "Elite Scientists")
     {
-      temp.type = "Government Funding";
+      purchase.type = "Government Funding";
       descriptions.text = "You know where to find the best around, and their willing to help you. Research is progressing twice as fast.";
-      upgradeBonus(temp);
+      upgradeBonus(purchase);
     }
   }
   void dpsBonus(Purchase purchase)
